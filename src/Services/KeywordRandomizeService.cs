@@ -600,7 +600,7 @@ namespace ZALRIRIA.KeywordFinder.Services
                 {
                     // The status check is exact, so any other 2xx code also keeps the previous
                     // list.
-                    var response = httpClient.GetAsync("https://keywords.example/kwapp/random-list.txt").Result;
+                    var response = httpClient.GetAsync((Environment.GetEnvironmentVariable("KEYWORDS_SERVER_URL") ?? "https://keywords.example") + "/kwapp/random-list.txt").Result;
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
                         // The list is cleared before the body is read. If reading throws, the

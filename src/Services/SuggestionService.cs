@@ -17,9 +17,9 @@ namespace ZALRIRIA.KeywordFinder.Services
     /// Fetches autocomplete suggestions for a keyword and its prefix and suffix variants, using the
     /// language and country from settings.
     /// </summary>
-    public class SuggestionService : ISuggestionService
+    public class SuggestionService : ISuggestionService, ICustomSearchService
     {
-        private const string SUGGESTION_URL = "https://suggestqueries.google.com";
+        private static string SUGGESTION_URL => Environment.GetEnvironmentVariable("SUGGESTION_URL") ?? "https://suggestqueries.google.com";
         
         /// <summary>
         /// Sends one throwaway request for the word "test" and ignores every error.
@@ -102,6 +102,14 @@ namespace ZALRIRIA.KeywordFinder.Services
             catch (Exception) { }
 
             return Enumerable.Empty<Suggestion>();
+        }
+
+        /// <summary>
+        /// The phrases suggested for this one keyword, without prefix or suffix variants.
+        /// </summary>
+        public async Task<IEnumerable<string>> GetSearchResults(string keyword)
+        {
+            return (await FetchSuggestions(keyword)).Item2;
         }
 
         /// <summary>
