@@ -24,7 +24,7 @@ namespace Plugin.Settings
         private static ISettings _current;
 
         public static string DefaultPath => Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ZALRIRIA.KeywordFinder", "settings.json");
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "ZALRIRIA.KeywordFinder", "settings.json");
 
         /// <summary>The store in DefaultPath, unless another was set first (tests keep their own file).</summary>
         public static ISettings Current
