@@ -167,9 +167,9 @@ namespace ZALRIRIA.KeywordFinder.ViewModels
         {
             base.OnDisappearing();
 
-            // Editing is off while a search runs or on a drill-down page. Cancelling here stops a
-            // search from continuing after the page is left.
-            if (!CanEditSuggestion)
+            // Cancelling here stops a search from continuing after the page is left. Only a
+            // running search is cancelled: a cancelled source left idle would empty the next one.
+            if (CanCancelResearch)
                 ExecuteCancelLoadItemsCommand();
         }
 

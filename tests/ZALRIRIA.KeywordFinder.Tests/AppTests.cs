@@ -31,6 +31,11 @@ namespace ZALRIRIA.KeywordFinder.Tests
         private string SearchFor(string keyword)
         {
             phone.Run($"type 3 {keyword}");
+            return WaitForSearch();
+        }
+
+        private string WaitForSearch()
+        {
             phone.WaitFor(() => !((SuggestionsPageViewModel)Handset.ShownPage().BindingContext).IsBusy);
             return phone.Run("show");
         }
@@ -72,22 +77,25 @@ namespace ZALRIRIA.KeywordFinder.Tests
         public void TappingASuggestionResearchesItOnANewPageThatStopsWhenLeft()
         {
             StartWithEmail();
-            var first = Shown;
-            Assert.Contains("[10] row: ebay app\n", SearchFor("ebay"));
+            SearchFor("ebay m");
+            phone.Run("tap 8");
+            var drillDown = Shown;
+            var screen = WaitForSearch();
+            Assert.Contains("[3] entry: ebay motors (disabled)\n", screen);
+            Assert.Contains("[8] row: ebay motors\n[9] row: ebay motors cars\n", screen);
 
-            phone.Run("tap 10");
-            phone.WaitFor(() => Handset.ShownPage() != first && !((SuggestionsPageViewModel)Handset.ShownPage().BindingContext).IsBusy);
-            var screen = phone.Run("show");
-            Assert.Contains("[3] entry: ebay app (disabled)\n", screen);
-            Assert.EndsWith("[7] list\n[8] row: ebay app\n", screen);
-
-            var drillDown = phone.Invoke(() => (SuggestionsPageViewModel)Handset.ShownPage().BindingContext);
+            phone.Run("tap 8");
+            WaitForSearch();
+            var deeper = phone.Invoke(() => (SuggestionsPageViewModel)Handset.ShownPage().BindingContext);
             SettingsHelper.UseSuffixes = true;
             Assert.Contains("[4] button: Stop\n", phone.Run("pull 7"));
             phone.Run("back");
-            phone.WaitFor(() => !drillDown.IsBusy);
-            Assert.Same(first, Shown);
-            Assert.DoesNotContain("q=ebay app z ", TestServers.Log.Text);
+            phone.WaitFor(() => !deeper.IsBusy);
+            Assert.Same(drillDown, Shown);
+            Assert.DoesNotContain("q=ebay motors z ", TestServers.Log.Text);
+
+            phone.Run("pull 7");
+            Assert.Contains("[9] row: ebay motors cars\n", WaitForSearch());
         }
 
         [Fact]
