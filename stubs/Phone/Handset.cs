@@ -2,7 +2,6 @@
 // the user's taps and typing as commands. It raises Appearing and Disappearing when the page
 // shown changes, which a phone's renderers do.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
