@@ -75,6 +75,8 @@ namespace Phone
         {
             int.TryParse(words.ElementAtOrDefault(1), out var number);
             var control = number > 0 && number <= _controls.Count ? _controls[number - 1] : null;
+            if (control is VisualElement element && !element.IsEnabled)
+                return $"{number} is disabled";
             switch (words[0])
             {
                 case "show":
@@ -88,8 +90,6 @@ namespace Phone
                 case "tap" when control is Page tab:
                     ((TabbedPage)Application.Current.MainPage).CurrentPage = tab;
                     return null;
-                case "tap" when control is VisualElement element && !element.IsEnabled:
-                    return $"{number} is disabled";
                 case "tap" when control is Button button:
                     ((IButtonController)button).SendClicked();
                     return null;
@@ -103,8 +103,6 @@ namespace Phone
                     row.Key.SelectedItem = row.Value;
                     return null;
                 case "type" when control is Entry entry:
-                    if (!entry.IsEnabled)
-                        return $"{number} is disabled";
                     entry.Text = words.ElementAtOrDefault(2) ?? string.Empty;
                     entry.SendCompleted();
                     return null;
