@@ -16,8 +16,8 @@ namespace ZALRIRIA.KeywordFinder.Models
 
         public override bool Equals(object obj)
         {
-            // The cast throws for a non-Country argument. A null Short throws as well.
-            return Short.Equals(((Country)obj).Short);
+            // Null or another type is not equal. A null Short throws.
+            return obj is Country country && Short.Equals(country.Short);
         }
 
         public override int GetHashCode()

@@ -68,6 +68,8 @@ namespace ZALRIRIA.KeywordFinder.Tests
 
             Assert.Equal("jp", SettingsHelper.Country);
             Assert.Equal("ja", SettingsHelper.Language);
+            Assert.False(viewModel.AvailableCountries[0].Equals(null));
+            Assert.False(viewModel.AvailableLanguages[0].Equals("en"));
         }
     }
 }
