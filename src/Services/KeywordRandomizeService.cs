@@ -571,8 +571,7 @@ namespace ZALRIRIA.KeywordFinder.Services
                         "10 Funny Things About"
                     };
                 }
-                // Never null here. It may hold zero entries if a downloaded body contained no
-                // non-empty lines.
+                // Never null or empty here.
                 return _keywords;
             }
         }
@@ -589,8 +588,8 @@ namespace ZALRIRIA.KeywordFinder.Services
         }
 
         /// <summary>
-        /// Runs synchronously. A network failure, timeout or non-200 status leaves _keywords as it
-        /// was, so the built-in list still applies.
+        /// Runs synchronously. A network failure, timeout, non-200 status or a body with no
+        /// entries leaves _keywords as it was, so the built-in list still applies.
         /// </summary>
         private void LoadKeywords()
         {
@@ -603,10 +602,9 @@ namespace ZALRIRIA.KeywordFinder.Services
                     var response = httpClient.GetAsync((Environment.GetEnvironmentVariable("KEYWORDS_SERVER_URL") ?? "https://keywords.example") + "/kwapp/random-list.txt").Result;
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
-                        // The list is cleared before the body is read. If reading throws, the
-                        // catch leaves an empty list behind, and the built-in list does not come
-                        // back because it is non-null.
-                        _keywords = new List<string>();
+                        // The new list replaces the old one only once it is read and holds an
+                        // entry, so a failed read or an empty body keeps the previous list.
+                        var keywords = new List<string>();
 
                         var responseText = response.Content.ReadAsStringAsync().Result;
                         // Splits only on CRLF. A body with bare LF line endings stays one long
@@ -617,8 +615,11 @@ namespace ZALRIRIA.KeywordFinder.Services
                         {
                             // Strips quote characters and quote-comma pairs, so a line like "Why
                             // Is", becomes Why Is.
-                            _keywords.Add(s.Replace("\",", "").Replace("\"", ""));
+                            keywords.Add(s.Replace("\",", "").Replace("\"", ""));
                         }
+
+                        if (keywords.Count > 0)
+                            _keywords = keywords;
                     }
                 }
             }

@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
@@ -82,6 +85,24 @@ namespace ZALRIRIA.KeywordFinder.Tests
 
             Assert.Equal(15, KeywordRandomizeService.RandomKeywords.Count);
             Assert.Contains("Where Can I", KeywordRandomizeService.RandomKeywords);
+            Assert.Contains(service.GetRandomKeyword(), KeywordRandomizeService.RandomKeywords);
+
+            // A server that answers 200 with an empty body keeps the list there was.
+            var emptyServer = new TcpListener(IPAddress.Loopback, 0);
+            emptyServer.Start();
+            Task.Run(() =>
+            {
+                using (var client = emptyServer.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    stream.Read(new byte[4096], 0, 4096);
+                    stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\n\r\n"));
+                }
+            });
+            Environment.SetEnvironmentVariable("KEYWORDS_SERVER_URL", $"http://127.0.0.1:{((IPEndPoint)emptyServer.LocalEndpoint).Port}");
+            service = new KeywordRandomizeService();
+            emptyServer.Stop();
+            Assert.Equal(15, KeywordRandomizeService.RandomKeywords.Count);
             Assert.Contains(service.GetRandomKeyword(), KeywordRandomizeService.RandomKeywords);
         }
 
