@@ -33,10 +33,9 @@ namespace ZALRIRIA.KeywordFinder.ViewModels
         private string _icon;
         private bool _isBusy;
         /// <summary>
-        /// OnIsBusyChanged keeps this as the inverse of IsBusy. Both start false, so IsNotBusy
-        /// stays false until IsBusy first changes.
+        /// OnIsBusyChanged keeps this as the inverse of IsBusy, so it starts true.
         /// </summary>
-        private bool _isNotBusy;
+        private bool _isNotBusy = true;
         private bool _canLoadMore = false;
         private string _header;
         private string _footer;

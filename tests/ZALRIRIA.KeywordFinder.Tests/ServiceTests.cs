@@ -67,6 +67,7 @@ namespace ZALRIRIA.KeywordFinder.Tests
             SettingsHelper.Suffixes = "m s";
             var service = new SuggestionService();
             var viewModel = new SuggestionsPageViewModel(null, null, null, service, service, null) { Keyword = "ebay" };
+            Assert.True(viewModel.IsNotBusy);
             TestServers.Log.OnLine = line => viewModel.CancelLoadSuggestionsCommand.Execute(null);
 
             await viewModel.LoadSuggestionsAsync();
