@@ -400,7 +400,7 @@ namespace ZALRIRIA.KeywordFinder.Helpers
                 { "cs", "Czech (cs)" },
                 { "da", "Danish (da)" },
                 { "nl", "Dutch (nl)" },
-                { "fil", "Filipino (fi)" },
+                { "fil", "Filipino (fil)" },
                 { "fi", "Finnish (fi)" },
                 { "fr", "French (fr)" },
                 { "de", "German (de)" },
