@@ -133,9 +133,8 @@ namespace ZALRIRIA.KeywordFinder.Services
                 var content = await response.Content.ReadAsStringAsync();
 
                 // Finds the first JSON array that comes right after the echoed query and a comma.
-                // The lazy .*? stops at the first ], so a suggestion that contains ] would cut the
-                // array short.
-                var match = Regex.Match(content, "(?<=\"" + Regex.Escape(keyword) + "\",)" + @"\[.*?\]");
+                // Quoted strings are skipped whole, so a suggestion that contains ] stays in it.
+                var match = Regex.Match(content, "(?<=\"" + Regex.Escape(keyword) + "\",)" + @"\[(?:""(?:[^""\\]|\\.)*""|[^""\]])*\]");
                 
                 bool success = true;
                 IEnumerable<string> suggestions;
