@@ -12,6 +12,6 @@ namespace ZALRIRIA.KeywordFinder.Abstractions
         /// the progress.
         /// </summary>
         Progress<string> NotifyProgress(int count, string title, string text);
-        void NotifiyFinished(string text);
+        void NotifyFinished(string text);
     }
 }
