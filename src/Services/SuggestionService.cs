@@ -136,7 +136,6 @@ namespace ZALRIRIA.KeywordFinder.Services
                 // Quoted strings are skipped whole, so a suggestion that contains ] stays in it.
                 var match = Regex.Match(content, "(?<=\"" + Regex.Escape(keyword) + "\",)" + @"\[(?:""(?:[^""\\]|\\.)*""|[^""\]])*\]");
                 
-                bool success = true;
                 IEnumerable<string> suggestions;
 
                 // An empty array or a missing match both produce an empty result rather than an
@@ -150,7 +149,7 @@ namespace ZALRIRIA.KeywordFinder.Services
                     suggestions = Enumerable.Empty<string>();
                 }
 
-                return new Tuple<bool, IEnumerable<string>>(success, suggestions);
+                return new Tuple<bool, IEnumerable<string>>(true, suggestions);
             }
         }
     }
