@@ -96,9 +96,6 @@ namespace Phone
                 case "tap" when control is Switch toggle:
                     toggle.IsToggled = !toggle.IsToggled;
                     return null;
-                case "tap" when control is CheckBox checkBox:
-                    checkBox.IsChecked = !checkBox.IsChecked;
-                    return null;
                 case "tap" when control is KeyValuePair<ListView, object> row:
                     row.Key.SelectedItem = row.Value;
                     return null;
@@ -162,9 +159,6 @@ namespace Phone
                     break;
                 case Switch toggle:
                     screen.AppendLine($"[{Number(toggle)}] switch: {(toggle.IsToggled ? "on" : "off")}{Disabled(toggle)}");
-                    break;
-                case CheckBox checkBox:
-                    screen.AppendLine($"[{Number(checkBox)}] switch: {(checkBox.IsChecked ? "on" : "off")}{Disabled(checkBox)}");
                     break;
                 case Picker picker:
                     screen.AppendLine($"[{Number(picker)}] picker: {picker.SelectedItem}{Disabled(picker)}");
