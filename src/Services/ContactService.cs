@@ -12,7 +12,7 @@ namespace ZALRIRIA.KeywordFinder.Services
     /// </summary>
     public class ContactService : IContactService
     {
-        private static string KEYWORDS_SERVER_URL => Environment.GetEnvironmentVariable("KEYWORDS_SERVER_URL") ?? "https://keywords.example";
+        internal static string KEYWORDS_SERVER_URL => Environment.GetEnvironmentVariable("KEYWORDS_SERVER_URL") ?? "https://keywords.example";
 
         public Task<bool> SendGettingStartedEmail(string email)
         {

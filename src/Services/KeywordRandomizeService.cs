@@ -599,7 +599,7 @@ namespace ZALRIRIA.KeywordFinder.Services
                 {
                     // The status check is exact, so any other 2xx code also keeps the previous
                     // list.
-                    var response = httpClient.GetAsync((Environment.GetEnvironmentVariable("KEYWORDS_SERVER_URL") ?? "https://keywords.example") + "/kwapp/random-list.txt").Result;
+                    var response = httpClient.GetAsync(ContactService.KEYWORDS_SERVER_URL + "/kwapp/random-list.txt").Result;
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
                         // The new list replaces the old one only once it is read and holds an
